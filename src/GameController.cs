@@ -13,7 +13,7 @@ public class GameController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-	
+		SetupLevel();
 	}
 	
 	// Update is called once per frame

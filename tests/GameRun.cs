@@ -1,0 +1,72 @@
+/*
+ * Test helper: starts the game host afresh in its own load context, as a new start of the program,
+ * runs typed commands and reads back what they print.
+ */
+using System.Globalization;
+using System.Reflection;
+using System.Runtime.Loader;
+using System.Text.RegularExpressions;
+using Xunit;
+
+[assembly: CollectionBehavior (DisableTestParallelization = true)]
+
+public sealed class GameRun
+{
+	static readonly string dir = Path.GetDirectoryName (typeof(GameRun).Assembly.Location);
+	static readonly string[] own = { "Example", "Assembly-CSharp", "UnityEngine" };
+	readonly Context context = new Context ();
+	readonly dynamic host;
+
+	class Context : AssemblyLoadContext
+	{
+		protected override Assembly Load (AssemblyName name)
+		{
+			return own.Contains (name.Name) ? LoadFromAssemblyPath (Path.Combine (dir, name.Name + ".dll")) : null;
+		}
+	}
+
+	public GameRun ()
+	{
+		host = Activator.CreateInstance (context.LoadFromAssemblyName (new AssemblyName ("Example")).GetType ("Host"));
+	}
+
+	public string Do (params string[] lines)
+	{
+		StringWriter output = new StringWriter ();
+		TextWriter old = Console.Out;
+		Console.SetOut (output);
+		try {
+			foreach (string line in lines)
+				host.Run (line);
+		} finally {
+			Console.SetOut (old);
+		}
+		return output.ToString ();
+	}
+
+	/// <summary>
+	/// A type of this run's game, for test code that stands where a plug-in's native side would.
+	/// </summary>
+	public Type Type (string name)
+	{
+		return context.Assemblies.Select (a => a.GetType (name)).First (t => t != null);
+	}
+
+	public string Show (string name, string key)
+	{
+		string line = Do ("show " + name).Split ('\n').Select (l => l.TrimEnd ('\r')).FirstOrDefault (l => l.StartsWith (key + " = "));
+		Assert.True (line != null, key + " not shown for " + name);
+		return line.Substring (key.Length + 3);
+	}
+
+	public float Num (string name, string key)
+	{
+		return float.Parse (Show (name, key), CultureInfo.InvariantCulture);
+	}
+
+	public float[] Position (string name)
+	{
+		Match m = Regex.Match (Do ("show " + name), @"position \(([^,]+), ([^,]+), ([^)]+)\)");
+		return new[] { 1, 2, 3 }.Select (i => float.Parse (m.Groups [i].Value, CultureInfo.InvariantCulture)).ToArray ();
+	}
+}

@@ -11,6 +11,7 @@ public static class Scenes
 {
 	public static void Build (string name)
 	{
+		Console.WriteLine ("scene " + name);
 		if (name == "SetupLevel")
 			Setup ();
 		else if (name == "Level01" || name == "Level02" || name == "Level03")

@@ -658,9 +658,9 @@ public class SetupScreenSetup : MonoBehaviour
 		Rank = PlayerPrefs.GetInt("ReachedRank");
 		XP = PlayerPrefs.GetInt("CollectedXP");
 		
-		Upgrades = PlayerPrefs.GetString("AllUpgrades");
-		MissionsCompleted = PlayerPrefs.GetString("AllCompleted");
-		MissionReaches = PlayerPrefs.GetString("AllMissionProcess");
+		Upgrades = PlayerPrefs.GetString("AllUpgrades", new String('0', 25));
+		MissionsCompleted = PlayerPrefs.GetString("AllCompleted", new String('0', 24));
+		MissionReaches = PlayerPrefs.GetString("AllMissionProcess", String.Join(",", Enumerable.Repeat("0", 24).ToArray()));
 
 		for(int i=0; i<24; i++){
 			MissionHintReached.Add(int.Parse(MissionReaches.Split(',')[i]));

@@ -32,12 +32,19 @@ public sealed class GameRun
 
 	public string Do (params string[] lines)
 	{
+		return Capture (() => {
+			foreach (string line in lines)
+				host.Run (line);
+		});
+	}
+
+	public static string Capture (Action action)
+	{
 		StringWriter output = new StringWriter ();
 		TextWriter old = Console.Out;
 		Console.SetOut (output);
 		try {
-			foreach (string line in lines)
-				host.Run (line);
+			action ();
 		} finally {
 			Console.SetOut (old);
 		}

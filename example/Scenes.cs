@@ -4,7 +4,9 @@
  * inspector; art is a blank placeholder. The camera shows x from -8.9 to 8.9 and y from -5 to 5.
  */
 using System;
+using System.Reflection;
 using MELRATEC;
+using MELRATEC.Enums;
 using UnityEngine;
 
 public static class Scenes
@@ -74,7 +76,13 @@ public static class Scenes
 	static void Setup ()
 	{
 		AddCamera ();
-		new GameObject ("IAS").AddComponent<IAS> ();
+		// IAS's inspector values point it at the ad service stand-in on this machine.
+		IAS ias = new GameObject ("IAS").AddComponent<IAS> ();
+		typeof(IAS).GetField ("m_baseUrl", BindingFlags.Instance | BindingFlags.NonPublic).SetValue (ias, "http://127.0.0.1:8642/ad/");
+		ias.Platform = Store.GooglePlay;
+		ias.AndroidPackageName = "com.examplestudio.shooter";
+		ias.TimeOutForRetrievingAdInfoInSecond = 10;
+		ias.TimeOutForRetrievingImageInSecond = 10;
 		new GameObject ("IASListener").AddComponent<IASListener> ();
 		Obj ("FakeMouse", 0, 0, null, 0.05f, 0.05f);
 

@@ -37,6 +37,9 @@ public class IAS : MonoBehaviour
 	/// </summary>
 	private const float REFRESH_RATE = 30 * 60;// 30 minutes
 	private const string BASE_URL = "https://ias.adserver.example/ad/";// base url to use
+
+	[SerializeField]
+	private string m_baseUrl = BASE_URL;
 	/// <summary>
 	/// Assigned only by the first instance to run Awake; later copies destroy themselves before
 	/// reaching that line.
@@ -235,7 +238,7 @@ public class IAS : MonoBehaviour
 		// The extension text comes from the enum member's Description attribute, or its name if it
 		// has none.
 		string descriptionExtension = FileExtension.Json.GetDescription ();
-		string url = BASE_URL + adSizeCodeInURL + descriptionExtension;
+		string url = m_baseUrl + adSizeCodeInURL + descriptionExtension;
 		
 		// Appends "/true" only for HD; the non-HD URL has no suffix.
 		if (isHD)
@@ -248,7 +251,7 @@ public class IAS : MonoBehaviour
 	{
 		string adSizeCodeInURL = ((int)m_platform + (int)adSize).ToString ();
 		string descriptionExtension = FileExtension.Xml.GetDescription ();
-		string url = BASE_URL + adSizeCodeInURL + descriptionExtension;
+		string url = m_baseUrl + adSizeCodeInURL + descriptionExtension;
 		
 		// Unlike the JSON form, this suffix is not lowercased, so it reads "/True".
 		if (isHD)
@@ -558,7 +561,7 @@ public class IAS : MonoBehaviour
 		if (index < 0 || index > m_slots.Count - 1)// Index out of range
 			return false;
 		
-		return m_textures != null && m_textures.ElementAt (index).Key != null;
+		return m_textures != null && m_textures.ContainsKey (m_slots [index].SlotId);
 	}
 
 	public bool IsReady (string advertReference)

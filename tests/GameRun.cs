@@ -14,6 +14,7 @@ public sealed class GameRun
 {
 	static readonly string dir = Path.GetDirectoryName (typeof(GameRun).Assembly.Location);
 	static readonly string[] own = { "Example", "Assembly-CSharp", "UnityEngine" };
+	static readonly System.Diagnostics.Process adServer = StartAdServer ();
 	readonly Context context = new Context ();
 	readonly dynamic host;
 
@@ -22,6 +23,36 @@ public sealed class GameRun
 		protected override Assembly Load (AssemblyName name)
 		{
 			return own.Contains (name.Name) ? LoadFromAssemblyPath (Path.Combine (dir, name.Name + ".dll")) : null;
+		}
+	}
+
+	/// <summary>
+	/// Serves the ad service stand-in for the tests' run, unless something already serves it, and
+	/// stops it when the tests end.
+	/// </summary>
+	static System.Diagnostics.Process StartAdServer ()
+	{
+		string root = dir;
+		while (!Directory.Exists (Path.Combine (root, "stubs", "adserver")))
+			root = Path.GetDirectoryName (root);
+		if (Answers ())
+			return null;
+		System.Diagnostics.Process server = System.Diagnostics.Process.Start (new System.Diagnostics.ProcessStartInfo ("python3",
+			"-m http.server 8642 --bind 127.0.0.1 --directory " + Path.Combine (root, "stubs", "adserver")) { RedirectStandardError = true });
+		server.BeginErrorReadLine ();
+		AppDomain.CurrentDomain.ProcessExit += (s, e) => server.Kill ();
+		for (int i = 0; i < 100 && !Answers (); i++)
+			Thread.Sleep (100);
+		return server;
+	}
+
+	static bool Answers ()
+	{
+		try {
+			using (new System.Net.Sockets.TcpClient ("127.0.0.1", 8642))
+				return true;
+		} catch (System.Net.Sockets.SocketException) {
+			return false;
 		}
 	}
 

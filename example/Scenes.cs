@@ -124,13 +124,12 @@ public static class Scenes
 			if (i > 1)
 				Text ("Rank" + i + "_score", -8.5f + i * 0.7f, 4.3f);
 		}
-		foreach (string name in new[] { "Title3", "CoinText", "XPText", "CompletenessInfo", "MaxAllyText" })
-			Text (name, 6.5f, 3.6f - Array.IndexOf (new[] { "Title3", "CoinText", "XPText", "CompletenessInfo", "MaxAllyText" }, name) * 0.4f);
+		string[] texts = { "Title3", "CoinText", "XPText", "CompletenessInfo", "MaxAllyText" };
+		for (int i = 0; i < texts.Length; i++)
+			Text (texts [i], 6.5f, 3.6f - i * 0.4f);
 
-		Obj ("SelectedWeapon", 5.8f, -1, null, 1, 1).AddComponent<WeaponSelectTextures> ();
-		Obj ("SelectedSuper", 7.2f, -1, null, 1, 1).AddComponent<WeaponSelectTextures> ();
 		foreach (string name in new[] { "SelectedWeapon", "SelectedSuper" }) {
-			WeaponSelectTextures t = GameObject.Find (name).GetComponent<WeaponSelectTextures> ();
+			WeaponSelectTextures t = Obj (name, name == "SelectedWeapon" ? 5.8f : 7.2f, -1, null, 1, 1).AddComponent<WeaponSelectTextures> ();
 			t.Pic1 = new Sprite { name = name + "1" };
 			t.Pic2 = new Sprite { name = name + "2" };
 			t.Pic3 = new Sprite { name = name + "3" };
@@ -151,8 +150,9 @@ public static class Scenes
 
 		// The hint window is placed at the centre by the script; its buttons stay where they are.
 		Obj ("InfoWindow", 0, 0, null, 6, 4);
-		foreach (string name in new[] { "HintTitle", "HintBody", "HintBody2", "HintPreq", "HintPrice" })
-			Text (name, 0, 1.5f - Array.IndexOf (new[] { "HintTitle", "HintBody", "HintBody2", "HintPreq", "HintPrice" }, name) * 0.5f);
+		string[] hints = { "HintTitle", "HintBody", "HintBody2", "HintPreq", "HintPrice" };
+		for (int i = 0; i < hints.Length; i++)
+			Text (hints [i], 0, 1.5f - i * 0.5f);
 		Obj ("BuyButton", -1, -3.2f, null, 1.2f, 0.6f);
 		Text ("BuyButtonText", -1, -3.2f);
 		Obj ("CancelButton", 1, -3.2f, null, 1.2f, 0.6f);

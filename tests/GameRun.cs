@@ -102,9 +102,12 @@ public sealed class GameRun
 		return float.Parse (Show (name, key), CultureInfo.InvariantCulture);
 	}
 
-	public float[] Position (string name)
+	/// <summary>
+	/// The object's position, or its scale, from the first line that show prints.
+	/// </summary>
+	public float[] Vector (string name, string which = "position")
 	{
-		Match m = Regex.Match (Do ("show " + name), @"position \(([^,]+), ([^,]+), ([^)]+)\)");
+		Match m = Regex.Match (Do ("show " + name), which + @" \(([^,]+), ([^,]+), ([^)]+)\)");
 		return new[] { 1, 2, 3 }.Select (i => float.Parse (m.Groups [i].Value, CultureInfo.InvariantCulture)).ToArray ();
 	}
 }

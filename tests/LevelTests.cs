@@ -20,7 +20,7 @@ public class LevelTests
 		game.Do ("screen 2048 1152", "set GUI GuiSetCoordinates.TraveledMeters 345.5", "set MainCamera CameraController.SuperStatus 50", "wait 0.02");
 		Assert.Equal ("(0, 0, 160, 160)", game.Show ("LeaderPicture", "GUITexture.pixelInset"));
 		Assert.Equal ("46", game.Show ("GUI_Coins", "GUIText.fontSize"));
-		Assert.Equal (0.6f, game.Position ("GUI_MetersSign") [1], 3);
+		Assert.Equal (0.6f, game.Vector ("GUI_MetersSign") [1], 3);
 		Assert.Equal ("(0, 0, 164, 82)", game.Show ("GUI_SuperWeapon_Shadow", "GUITexture.pixelInset"));
 	}
 
@@ -30,10 +30,10 @@ public class LevelTests
 		game.Do ("set GUI GuiSetCoordinates.JoyDraggedAt 0,0,0", "set GUI GuiSetCoordinates.JoyDragged true", "mouse 541 288");
 		Assert.Equal (0.0754f, game.Num ("GUI", "GuiSetCoordinates.PlayerMoveX"), 3);
 		Assert.Equal (-0.03f, game.Num ("GUI", "GuiSetCoordinates.PlayerMoveY"), 3);
-		Assert.Equal (0.0802f, game.Position ("GUI_Joystick") [0], 3);
+		Assert.Equal (0.0802f, game.Vector ("GUI_Joystick") [0], 3);
 		game.Do ("set GUI GuiSetCoordinates.JoyDragged false", "wait 0.02");
 		Assert.Equal (0f, game.Num ("GUI", "GuiSetCoordinates.PlayerMoveX"));
-		Assert.Equal (0.055f, game.Position ("GUI_Joystick") [0], 3);
+		Assert.Equal (0.055f, game.Vector ("GUI_Joystick") [0], 3);
 	}
 
 	[Fact]
@@ -75,17 +75,11 @@ public class LevelTests
 	public void HealthBarFollowsHealthCappedAndNeverNegative ()
 	{
 		game.Do ("set Enemy1 ManController.Health 30", "wait 0.02");
-		Assert.Equal (1f, ScaleX ("Enemy_H_Green"), 3);
+		Assert.Equal (1f, game.Vector ("Enemy_H_Green", "scale") [0], 3);
 		game.Do ("set Enemy1 ManController.Health 120", "wait 0.02");
-		Assert.Equal (2f, ScaleX ("Enemy_H_Green"), 3);
+		Assert.Equal (2f, game.Vector ("Enemy_H_Green", "scale") [0], 3);
 		game.Do ("set Enemy1 ManController.Health -10", "wait 0.02");
-		Assert.Equal (0.01f, ScaleX ("Enemy_H_Green"), 3);
-	}
-
-	float ScaleX (string name)
-	{
-		string shown = game.Do ("show " + name);
-		return float.Parse (shown.Substring (shown.IndexOf ("scale (") + 7).Split (',') [0], System.Globalization.CultureInfo.InvariantCulture);
+		Assert.Equal (0.01f, game.Vector ("Enemy_H_Green", "scale") [0], 3);
 	}
 
 	[Fact]

@@ -126,11 +126,6 @@ namespace UnityEngine
 		{
 			return gameObject.GetComponent<T> ();
 		}
-
-		public Component GetComponent (string type)
-		{
-			return gameObject.GetComponent (type);
-		}
 	}
 
 	public class Behaviour : Component

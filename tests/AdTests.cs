@@ -3,7 +3,6 @@
  * setup screen's ad, GetAdvert by index and by reference, show and hide, IsReady, a failing feed
  * and clicking the ad in the shop.
  */
-using System.Reflection;
 using Xunit;
 
 public class AdTests

@@ -670,9 +670,9 @@ public class SetupScreenSetup : MonoBehaviour
 		SelectedWeapon = PlayerPrefs.GetInt("UsedWeapon");
 		SelectedSuperWeapon = PlayerPrefs.GetInt("UsedSuper");
 
-		SelectedMissions1 = PlayerPrefs.GetInt("UsedMission1");
-		SelectedMissions2 = PlayerPrefs.GetInt("UsedMission2");
-		SelectedMissions3 = PlayerPrefs.GetInt("UsedMission3");
+		SelectedMissions1 = PlayerPrefs.GetInt("UsedMission1", 999);
+		SelectedMissions2 = PlayerPrefs.GetInt("UsedMission2", 999);
+		SelectedMissions3 = PlayerPrefs.GetInt("UsedMission3", 999);
 
 		StartWithAlly1 = PlayerPrefs.GetInt("StartAlly1");
 		StartWithAlly2 = PlayerPrefs.GetInt("StartAlly2");

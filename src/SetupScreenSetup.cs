@@ -1403,7 +1403,9 @@ public class SetupScreenSetup : MonoBehaviour
 			GameObject fakeMouse = GameObject.Find("FakeMouse");
 			fakeMouse.transform.position = new Vector3(fakeMouse.transform.position.x, fakeMouse.transform.position.y, WeaponPicture.transform.position.z);
 			
-			if(WeaponPicture.renderer.bounds.Intersects(fakeMouse.renderer.bounds))
+			// Only a click on an upgrade not bought yet opens its hint, and only an open hint holds the
+			// weapon buttons.
+			if(WeaponPicture.renderer.bounds.Intersects(fakeMouse.renderer.bounds) && _inputHandler.M1Clicked && Upgrades[i] == '0')
 			{
 				clickableWeaponButtons = false;
 				BuyButtonText.GetComponent<TextMesh>().text = "BUY";
@@ -1648,7 +1650,7 @@ public class SetupScreenSetup : MonoBehaviour
 			if(BuyButton.GetComponent<SpriteRenderer>().color.a == 1f)
 			{
 				fakeMouse.transform.position = new Vector3(fakeMouse.transform.position.x, fakeMouse.transform.position.y, BuyButton.transform.position.z);
-				if(BuyButton.renderer.bounds.Intersects(fakeMouse.renderer.bounds) && _inputHandler.M1Clicked)
+				if(BuyButton.renderer.bounds.Intersects(fakeMouse.renderer.bounds) && isHintActive && _inputHandler.M1Clicked)
 				{
 					//Buy stuff
 					BuyWeapon(SelectedNumber , Prices);
@@ -1671,7 +1673,7 @@ public class SetupScreenSetup : MonoBehaviour
 			if(BuyButton.GetComponent<SpriteRenderer>().color.a == 1f)
 			{
 				fakeMouse.transform.position = new Vector3(fakeMouse.transform.position.x, fakeMouse.transform.position.y, BuyButton.transform.position.z);
-				if(BuyButton.renderer.bounds.Intersects(fakeMouse.renderer.bounds) && _inputHandler.M1Clicked)
+				if(BuyButton.renderer.bounds.Intersects(fakeMouse.renderer.bounds) && isHintActive && _inputHandler.M1Clicked)
 				{
 					//Change missions here
 					SelectMission(SelectedNumber);
@@ -1945,7 +1947,7 @@ public class SetupScreenSetup : MonoBehaviour
 		UpgradeRequiredUpgrade.Add(0);
 		
 		UpgradeHintTitles.Add("M47 Assault rifle");
-		UpgradeHintBodies.Add("Teamleader will be equipped with shotgun");
+		UpgradeHintBodies.Add("Teamleader will be equipped with assault rifle");
 		UpgradePrices.Add(800);
 		UpgradeRequiredRank.Add(3);
 		UpgradeRequiredUpgrade.Add(2);

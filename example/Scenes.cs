@@ -266,7 +266,7 @@ public static class Scenes
 		Obj ("Sniper", 6, 3).AddComponent<EnemySniperController> ().Health = 20;
 		HelicopterController heli = Obj ("Helicopter", 0, 4, null, 2, 1).AddComponent<HelicopterController> ();
 		heli.cooldown = 5;
-		heli.cooldown2 = 5;
+		heli.cooldown2 = 3;
 
 		GUIAllyPictues allies = new GameObject ("GUIAllyPictues").AddComponent<GUIAllyPictues> ();
 		allies.AllyPicture1 = Tex ("ally1");

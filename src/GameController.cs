@@ -434,11 +434,11 @@ public class GameController : MonoBehaviour {
 		SpawnX.Add(0);
 		SpawnY.Add(14);
 		EnemyType.Add(1);
-		TriggerNum.Add(15);
+		TriggerNum.Add(18);
 		SpawnX.Add(2.3f);
 		SpawnY.Add(12);
 		EnemyType.Add(106);
-		TriggerNum.Add(15);
+		TriggerNum.Add(18);
 		SpawnX.Add(-1.2f);
 		SpawnY.Add(13);
 		EnemyType.Add(105);

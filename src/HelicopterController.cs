@@ -1,7 +1,7 @@
 /*
  * Raises two shot flags on a timer for a helicopter. From 3 s after start, Shoot is set eight
- * times 0.1 s apart, and from 9 s Shoot2 is set, all repeating every cooldown seconds. This class
- * only ever sets the flags to true.
+ * times 0.1 s apart, repeating every cooldown seconds, and from 9 s Shoot2 is set, repeating every
+ * cooldown2 seconds. This class only ever sets the flags to true.
  */
 using UnityEngine;
 
@@ -34,8 +34,8 @@ public class HelicopterController : MonoBehaviour {
 		InvokeRepeating("ActivateShot", 3.5f, cooldown);
 		InvokeRepeating("ActivateShot", 3.6f, cooldown);
 		InvokeRepeating("ActivateShot", 3.7f, cooldown);
-		InvokeRepeating("ActivateShot2", 9.0f, cooldown);
-		InvokeRepeating("ActivateShot2", 9.0f, cooldown);
+		InvokeRepeating("ActivateShot2", 9.0f, cooldown2);
+		InvokeRepeating("ActivateShot2", 9.0f, cooldown2);
 	}
 	
 	// Update is called once per frame

@@ -91,7 +91,7 @@ public class ManController : MonoBehaviour {
 		if (Type == 6 && Health <= 0){
 			    CancelInvoke("ActivateShot");
 		}
-		if (Type == 9 && Health <= 0){
+		if ((Type == 9 || Type == 11) && Health <= 0){
 			    CancelInvoke("ActivateShot");
 		}
 		if (Type >= 12 && Type <= 15 && Health <= 0){

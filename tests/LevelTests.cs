@@ -50,7 +50,7 @@ public class LevelTests
 	[Fact]
 	public void EnemyFiresEachCycleUntilDead ()
 	{
-		game.Do ("set MainCamera CameraController.GameSpeed 2", "wait 0.96");
+		game.Do ("set MainCamera CameraController.GameSpeed 2", "set Enemy9 ManController.Type 11", "wait 0.96");
 		Assert.Equal ("False", game.Show ("Enemy1", "ManController.Shoot"));
 		game.Do ("wait 0.06");
 		Assert.Equal ("True", game.Show ("Enemy1", "ManController.Shoot"));
@@ -59,8 +59,12 @@ public class LevelTests
 		Assert.Equal ("False", game.Show ("Enemy1", "ManController.Shoot"));
 		game.Do ("wait 0.1");
 		Assert.Equal ("True", game.Show ("Enemy1", "ManController.Shoot"));
-		game.Do ("set Enemy1 ManController.Health 0", "set Enemy1 ManController.Shoot false", "wait 3");
+		// Enemy9, now type 11, would first shoot at 2 s.
+		foreach (string enemy in new[] { "Enemy1", "Enemy9" })
+			game.Do ("set " + enemy + " ManController.Health 0", "set " + enemy + " ManController.Shoot false");
+		game.Do ("wait 3");
 		Assert.Equal ("False", game.Show ("Enemy1", "ManController.Shoot"));
+		Assert.Equal ("False", game.Show ("Enemy9", "ManController.Shoot"));
 	}
 
 	[Fact]
@@ -105,6 +109,9 @@ public class LevelTests
 		Assert.Equal ("True", game.Show ("Helicopter", "HelicopterController.Shoot"));
 		Assert.Equal ("False", game.Show ("Helicopter", "HelicopterController.Shoot2"));
 		game.Do ("wait 6");
+		Assert.Equal ("True", game.Show ("Helicopter", "HelicopterController.Shoot2"));
+		// Shoot2 repeats every cooldown2 = 3 s, Shoot every cooldown = 5 s.
+		game.Do ("set Helicopter HelicopterController.Shoot2 false", "wait 3");
 		Assert.Equal ("True", game.Show ("Helicopter", "HelicopterController.Shoot2"));
 	}
 

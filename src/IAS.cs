@@ -2,10 +2,10 @@
  * Keeps one persistent instance that downloads a JSON ad list for the chosen store and ad size,
  * picks a slot, downloads or reuses its image, and draws it with IMGUI when shown. Each GetAdvert
  * overload calls NeedUpdate and, if the list is stale or for another size, starts GetString and
- * polls m_ready until the list is parsed. The index overload then skips slots whose ad URL names
- * this app, caches the texture in m_textures by slot id, sets the loaded ad fields and raises
- * OnAdReceived. Handlers go into static delegates, so subscriptions do not depend on which
- * instance exists.
+ * polls m_ready until the request ends; it stops there if the fetch failed for another size. The
+ * index overload then skips slots whose ad URL names this app, caches the texture in m_textures by
+ * slot id, sets the loaded ad fields and raises OnAdReceived. Handlers go into static delegates,
+ * so subscriptions do not depend on which instance exists.
  */
 using MELRATEC.Data;
 using MELRATEC.Enums;
@@ -269,8 +269,7 @@ public class IAS : MonoBehaviour
 			m_containers.Clear ();
 		
 		// Each element must have slotid, updatetime, active and description. A missing key, a
-		// non-integer updatetime or a non-bool active throws and ends GetString before m_ready is
-		// set.
+		// non-integer updatetime or a non-bool active throws, and GetString takes it as a failed load.
 		foreach (Dictionary <string, object> dic in ( IList )jsonDictionary ["containers"]) {
 			m_containers.Add (new MELRATEC. Data. Container (dic ["slotid"].ToString (),
 			                                  int.Parse (dic ["updatetime"].ToString ()),
@@ -310,7 +309,7 @@ public class IAS : MonoBehaviour
 		if (adSize == AdSize.None)
 			yield break;
 
-		// Cleared before the request, so waiting GetAdvert calls hold until this list is parsed.
+		// Cleared before the request, so waiting GetAdvert calls hold until this request ends.
 		m_ready = false;
 		WWW request = new WWW (GetUrl (feedFormat, adSize, isHD));
 		// Recorded at the start of the request; it is both the origin of the timeout below and the
@@ -322,23 +321,34 @@ public class IAS : MonoBehaviour
 		while (!request.isDone && Time.time - m_lastRequestTime < m_timeOutForRetrievingAdInfoInSecond)
 			yield return null;
 		
-		// On timeout or error nothing is parsed, and the previous lists and textures are kept.
+		// On timeout or error nothing is parsed, and the previous lists and textures are kept. A
+		// list that lacks a key, or holds a value of the wrong type, keeps the slots read before it.
 		if (request.isDone && request.error == null) {
-			Dictionary <string, object> jsonDictionary = MiniJson.MiniJsonExtensions.dictionaryFromJson (request.text);
-			// Textures are dropped with the old list, so images are downloaded again on demand for
-			// the new slots.
-			m_textures.Clear ();
-			m_slots.Clear ();
-			m_containers.Clear ();
+			try {
+				Dictionary <string, object> jsonDictionary = MiniJson.MiniJsonExtensions.dictionaryFromJson (request.text);
+				// Textures are dropped with the old list, so images are downloaded again on demand for
+				// the new slots.
+				m_textures.Clear ();
+				m_slots.Clear ();
+				m_containers.Clear ();
+				
+				PopulateContainerList (jsonDictionary);
+				PopulateSlotList (jsonDictionary);
 			
-			PopulateContainerList (jsonDictionary);
-			PopulateSlotList (jsonDictionary);
-		
-			m_ready = true;
-			// Recorded only on success, so a failed fetch for a new size leaves NeedUpdate true
-			// for that size.
-			m_lastAdSizeRequested = adSize;
+				// Recorded only on success, so a failed fetch for a new size leaves NeedUpdate true
+				// for that size.
+				m_lastAdSizeRequested = adSize;
+			} catch (Exception) {
+				// A list that lacks a key, or holds a value of the wrong type, fails like an error.
+			}
 		}
+
+		// Set whatever the outcome, so waiting GetAdvert calls go on. Where a failure leaves
+		// NeedUpdate true for this size they stop there, and the load has failed; a failed refresh
+		// of the same size goes on with the previous list.
+		m_ready = true;
+		if (NeedUpdate (adSize) && onAdFailedToLoad != null)
+			onAdFailedToLoad (this, null);
 	}
 	
 	#endregion
@@ -433,6 +443,9 @@ public class IAS : MonoBehaviour
 			StartCoroutine (GetString (FileExtension.Json, adSize, m_isHdStream));
 			while (!m_ready)
 				yield return null;
+			// A failed fetch for another size leaves NeedUpdate true; GetString raised OnAdFailedToLoad.
+			if (NeedUpdate (adSize))
+				yield break;
 		}
 		
 		// The upper bound is exclusive, so the index runs from 0 to Count-1. An empty list gives
@@ -456,6 +469,8 @@ public class IAS : MonoBehaviour
 
 			while (!m_ready) // Wait until GetString () is completed
 				yield return null;
+			if (NeedUpdate (adSize))
+				yield break;
 		}
 		
 		// Checked after the refresh, because the list may have changed length.
@@ -477,8 +492,8 @@ public class IAS : MonoBehaviour
 			}
 		}
 		
-		// OnAdFailedToLoad is raised only here; the timeouts and download errors below raise no
-		// event.
+		// Besides a failed list, OnAdFailedToLoad is raised only here; the timeouts and download
+		// errors below raise no event.
 		if (index == -1) {// No advert other than this app's own
 			if (onAdFailedToLoad != null)
 				onAdFailedToLoad (this, null);
@@ -506,18 +521,20 @@ public class IAS : MonoBehaviour
 				yield return null;
 			
 			if (request != null && request.isDone && request.error == null) {
+				// Each read of request.texture makes a new texture, so it is read once.
+				Texture2D texture = request.texture;
 				
 				// Another GetAdvert coroutine may have stored this slot while this one waited, and
 				// Dictionary.Add throws on a duplicate key.
 				if (!m_textures.ContainsKey (m_slots [index].SlotId))
-					m_textures.Add (m_slots [index].SlotId, request.texture);
+					m_textures.Add (m_slots [index].SlotId, texture);
 				
 				m_advertLoaded = true;
-				m_loadedAdTexture = request.texture;//use texture immediatly
+				m_loadedAdTexture = texture;//use texture immediatly
 				m_loadedAdInfo = m_slots [index];
 
 				if(onAdReceived != null)
-					onAdReceived (this, new EventAdArgs (m_slots [index], request.texture));
+					onAdReceived (this, new EventAdArgs (m_slots [index], texture));
 			}
 		}
 	}
@@ -535,6 +552,8 @@ public class IAS : MonoBehaviour
 			while (!m_ready)
 				yield return null;
 
+			if (NeedUpdate (adSize))
+				yield break;
 		}
 
 		if (m_slots == null)

@@ -86,11 +86,13 @@ public class AdTests
 	[Fact]
 	public void FailingFeedLeavesTheEarlierAdAndLists ()
 	{
-		game.Do ("scene SetupLevel");
+		game.Do ("scene SetupLevel", "set IASListener IASListener.m_debug true");
 		string texture = game.Show ("IAS", "IAS.m_loadedAdTexture");
 		game.Do ("set IAS IAS.m_platform AppStore");
-		Request (0, 1);
-		Assert.Equal ("False", game.Show ("IAS", "IAS.m_ready"));
+		Assert.Contains ("Ad failed to load", Request (0, 1));
+		// An answer that is no ad list fails the same way.
+		game.Do ("set IAS IAS.m_platform GooglePlay", "set IAS IAS.m_baseUrl http://127.0.0.1:8642/?");
+		Assert.Contains ("Ad failed to load", Request (0, 1));
 		Assert.Equal ("Square", game.Show ("IAS", "IAS.m_lastAdSizeRequested"));
 		Assert.Equal ("[3]", game.Show ("IAS", "IAS.m_slots"));
 		Assert.Equal (texture, game.Show ("IAS", "IAS.m_loadedAdTexture"));

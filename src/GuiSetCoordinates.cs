@@ -281,8 +281,6 @@ public class GuiSetCoordinates : MonoBehaviour {
 		GameObject MissionCompleted3 = GameObject.Find ("MissionCompletedText3");
 		GameObject MissionCompleted4 = GameObject.Find ("MissionCompletedText4");
 		GameObject MissionMoreInfo = GameObject.Find ("MissionMoreInfo");
-		GameObject MissionMoreAlap = GameObject.Find ("MissionMoreAlap");
-		GameObject MissionText1 = GameObject.Find ("MissionText1");
 		// sortingLayerID takes a sorting layer's unique id, so 15 to 19 must match layers defined
 		// in the project. These values and the orders are reapplied every frame.
 		MissionCompleted.renderer.sortingLayerID=15;
@@ -301,7 +299,6 @@ public class GuiSetCoordinates : MonoBehaviour {
 			// The pointer is converted to world space so it can be compared with JoyDraggedAt,
 			// which is also a world point.
 			Vector3 MouseCurPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			float GameSpeed = GameObject.Find ("MainCamera").GetComponent<CameraController>().GameSpeed;
 			Vector3 CameraNow = GameObject.Find ("MainCamera").gameObject.transform.position;
 			// CamMeterRange is how far the camera has moved up since CameraStartMeter.
 			float CamMeterRange = CameraNow.y - GameObject.Find ("MainCamera").GetComponent<CameraController>().CameraStartMeter;

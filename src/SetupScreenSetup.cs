@@ -469,7 +469,7 @@ public class SetupScreenSetup : MonoBehaviour
 		if (_inputHandler.M1Clicked && Ad.GetComponent<BasicButtonScript> ().Over) {
 			if (IAS.Instance.LoadedAdTexture) {
 				Application.OpenURL (IAS.Instance.LoadedAdInfo.AdUrl);
-				Analytics.gua.sendEventHit ("Internal Advertisements", "AdClicked", IAS.Instance.LoadedAdInfo.AdUrl.ToString () + " - " + Application.loadedLevelName);
+				Analytics.gua.sendEventHit ("Internal Advertisements", "AdClicked", IAS.Instance.LoadedAdInfo.AdUrl + " - " + Application.loadedLevelName);
 			} else {
 				Application.OpenURL ("https://play.google.com/store/apps/developer?id=ExampleStudio");
 				Analytics.gua.sendEventHit ("Internal Advertisements", "AdClicked", "https://play.google.com/store/apps/developer?id=ExampleStudio" + " - " + Application.loadedLevelName);
@@ -1103,9 +1103,9 @@ public class SetupScreenSetup : MonoBehaviour
 			if(missionHitarea.renderer.bounds.Intersects(fakeMouse.renderer.bounds) && _inputHandler.M1Clicked)
 			{
 				for(int v=0;v<SelectedMissionToSelect.Count;v++){
-					SelectedMissionToSelect[v] = Convert.ToBoolean(0);
+					SelectedMissionToSelect[v] = false;
 				}
-				SelectedMissionToSelect[i] = Convert.ToBoolean(1);
+				SelectedMissionToSelect[i] = true;
 			}
 		}
 		
@@ -1186,7 +1186,6 @@ public class SetupScreenSetup : MonoBehaviour
 	
 	private void CheckMissions()
 	{
-		int ClickedMission = 999;
 		bool SelectNothing = false;
 		for(int r=0;r<SelectedMissionToSelect.Count;r++)
 		{
@@ -1262,8 +1261,6 @@ public class SetupScreenSetup : MonoBehaviour
 					GameObject.Find("HintPreq").GetComponent<TextMesh>().text = requirement;
 					GameObject.Find("HintPrice").GetComponent<TextMesh>().text = price;
 					
-					ClickedMission = i;
-					
 					if(_inputHandler.M1Clicked)
 					{
 						GameObject Highlight = MissionHighlights[i];
@@ -1306,8 +1303,6 @@ public class SetupScreenSetup : MonoBehaviour
 
 
 
-			int Reward = MissionBonus[i];
-			
 			//check its requirements
 			bool MissionRequirements = false;
 			
@@ -1392,7 +1387,7 @@ public class SetupScreenSetup : MonoBehaviour
 		
 		SelectedMissionTexts[SelectHereAndNow].GetComponent<TextMesh>().text = MissionHintTitles[i];
 		
-		SelectedMissionToSelect[SelectHereAndNow] = Convert.ToBoolean(0);
+		SelectedMissionToSelect[SelectHereAndNow] = false;
 	}
 	
 	private void CheckWeapons(){
@@ -1451,8 +1446,6 @@ public class SetupScreenSetup : MonoBehaviour
 				Purchased.renderer.enabled = false;
 			}
 
-			bool CanBuy = false;
-			
 			int Prices = UpgradePrices[i];
 			
 			//CANBEPURCHASED
@@ -1553,7 +1546,6 @@ public class SetupScreenSetup : MonoBehaviour
 		
 		//change it to best weapon immediately
 		GameObject SelectedWeaponImg = GameObject.Find("SelectedWeapon");
-		GameObject SelectedSuperImg = GameObject.Find("SelectedSuper");
 		
 		if(i == 7)
 		{
@@ -1618,17 +1610,6 @@ public class SetupScreenSetup : MonoBehaviour
 	
 	private void ControlHintWindow()
 	{
-		Vector3 fromPos = HintWindow.transform.position;
-		// the position you want to move towards
-		Vector3 toPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-		// how fast it should move
-		float speed = 0.1f;
-		// make the position move speed of the way to the target
-		float positionX = fromPos.x + (toPos.x - fromPos.x) * speed;
-		float positionY = fromPos.y + (toPos.y - fromPos.y) * speed;
-		
-
-
 		HintWindow.transform.position = new Vector3(0.0f, 0.0f, HintWindow.transform.position.z);
 		HintWindow.renderer.enabled = isHintActive;
 		HintTitle.renderer.enabled = isHintActive;

@@ -10,6 +10,6 @@ public class Nullable
 	// Converts a Nullable reference to a bool: true when it is not null.
 	public static implicit operator bool (Nullable o)
 	{
-		return ((object) o) != null; // is false if o is null
+		return o != null; // is false if o is null
 	}
 }

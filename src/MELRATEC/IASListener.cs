@@ -55,9 +55,9 @@ namespace MELRATEC {
             }
 
             if (GameObject.Find("Ad")) {
-                Analytics.gua.sendEventHit("Internal Advertisements", "AdShown", IAS.Instance.LoadedAdInfo.AdUrl.ToString() + " - " + Application.loadedLevelName);
+                Analytics.gua.sendEventHit("Internal Advertisements", "AdShown", IAS.Instance.LoadedAdInfo.AdUrl + " - " + Application.loadedLevelName);
                 GameObject tempAd = GameObject.Find("Ad");
-                GUITexture tempTexture = tempAd.GetComponent("GUITexture") as GUITexture;
+                GUITexture tempTexture = tempAd.GetComponent<GUITexture>();
                 tempTexture.texture = args.Image;
             }
         }

@@ -1001,51 +1001,51 @@ public class SetupScreenSetup : MonoBehaviour
 		SelectedSuperImg.GetComponent<SpriteRenderer>().sprite = SSuperImg;
 		SelectedSuperImg.transform.localScale = new Vector3(SWScale, SWScale, 1.0f);
 		
-		Sprite SWImg = null;
+		Sprite WImg = null;
 		float WScale = 1.0f;
 		
 		if(SelectedWeapon == 1)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic1;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic1;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic1_scale;
 		}
 		if(SelectedWeapon == 2)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic2;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic2;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic2_scale;
 		}
 		if(SelectedWeapon == 3)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic3;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic3;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic3_scale;
 		}
 		if(SelectedWeapon == 4)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic4;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic4;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic4_scale;
 		}
 		if(SelectedWeapon == 5)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic5;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic5;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic5_scale;
 		}
 		if(SelectedWeapon == 6)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic6;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic6;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic6_scale;
 		}
 		if(SelectedWeapon == 7)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic7;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic7;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic7_scale;
 		}
 		if(SelectedWeapon == 8)
 		{
-			SWImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic8;
+			WImg = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic8;
 			WScale = SelectedWeaponImg.GetComponent<WeaponSelectTextures>().Pic8_scale;
 		}
 		
-		SelectedWeaponImg.GetComponent<SpriteRenderer>().sprite = SWImg;
+		SelectedWeaponImg.GetComponent<SpriteRenderer>().sprite = WImg;
 		SelectedWeaponImg.transform.localScale = new Vector3(WScale, WScale, 1.0f);
 		
 		
